@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class PausedExitButton : PauseCommon
+{
+	// Use this for initialization
+	public override void Start ()
+	{
+		base.Start () ;
+	}
+
+
+	public override void confirmedAction ()
+	{
+		GV.state = GV.STATE.play ;
+		Application.LoadLevel ("Level") ;
+	}
+
+}
