@@ -18,7 +18,7 @@ public class OpenStore : MonoBehaviour {
 	{
 		if (developer == "garnevio")
 		{
-			if (GV.appstore == GV.STORE.preview)
+			if (GV.appstore == GV.STORE.webdemo)
 			{
 				Application.OpenURL(url[0,0]);
 			}
@@ -37,7 +37,7 @@ public class OpenStore : MonoBehaviour {
 		}
 		else
 		{
-			if (GV.appstore == GV.STORE.preview)
+			if (GV.appstore == GV.STORE.webdemo)
 			{
 				Application.OpenURL(url[1,0]);
 			}
