@@ -1,10 +1,10 @@
 /*
  * Holds the game's shared static state and fills it at startup from saved preferences and bundled
- * text resources. Awake keeps the object alive across scenes. Start reads the sound flag, best
- * totals, last finished level and achievement flags, then starts a coroutine that loads trivia,
- * level layouts and per-level records in successive frames. Other scripts read and write these
- * statics directly, and the per-level arrays stay null until the coroutine reaches them. Per-level
- * arrays get max_level + 1 slots, which is 80 with the default of 79.
+ * text resources. Awake keeps the object alive across scenes. Start reads the sound and tutorial
+ * flags, best totals, last finished level and achievement flags, then starts a coroutine that
+ * loads trivia, level layouts and per-level records in successive frames. Other scripts read and
+ * write these statics directly, and the per-level arrays stay null until the coroutine reaches
+ * them. Per-level arrays get max_level + 1 slots, which is 80 with the default of 79.
  */
 using System;
 using System.IO;
@@ -70,6 +70,7 @@ public class GV : MonoBehaviour
         // SoundSetting.turnOff does.
         if (GV.sound_on == 0)
             AudioListener.pause = true;
+        GV.tutorial_on = EncryptedPlayerPrefs.GetInt("tutorial_on", 1);
         GV.level = 0;
         GV.playonce = false;
         // The counts set here match the 10 achievement and 6 leaderboard IDs that ChartManager

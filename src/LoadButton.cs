@@ -1,6 +1,6 @@
 /*
- * Contains a coroutine that waits 0.5 s, sets GV.level from the saved "level" preference (0 if
- * none), then loads Play.
+ * Continue button: a press starts a coroutine that waits 0.5 s, sets GV.level from the saved
+ * "level" preference (0 if none), then loads Play.
  */
 using System.Collections;
 using UnityEngine;
@@ -15,6 +15,7 @@ public class LoadButton : MonoBehaviour
 
     private void OnMouseDown()
     {
+        this.StartCoroutine(this.enterPlayroom());
     }
 
     private System.Collections.IEnumerator enterPlayroom()

@@ -105,6 +105,9 @@ public class PlayController : MonoBehaviour {
 		GV.num_unlocks = 0;
 		GV.curr_max_combo = 0;
 
+		// Saved for the Continue button
+		EncryptedPlayerPrefs.SetInt ("level", GV.level);
+
 		GV.state = GV.STATE.paused;
 
 		// Endless mode starts with random tiles

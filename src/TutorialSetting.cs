@@ -1,7 +1,7 @@
 /*
  * Tutorial toggle for IToggleSetting. Every change mirrors the state in GV.tutorial_on and saves
- * it under "tutorial_on". isTurnedOn reads only the static, so the button follows whatever value
- * GV currently holds.
+ * it under "tutorial_on", which GV.Start reads on the next launch. isTurnedOn reads only the
+ * static, so the button follows whatever value GV currently holds.
  */
 using UnityEngine;
 

@@ -54,7 +54,7 @@ public abstract class GameTest : IDisposable
     protected void ToIntro(params (string key, int value)[] saved)
     {
         StartWith(saved);
-        Run("wait 2", "click Splash", "wait 0.5");
+        Run("wait 2.1", "click Splash", "wait 0.5");
         Assert.Equal("Intro", Application.loadedLevelName);
     }
 

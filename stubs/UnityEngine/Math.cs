@@ -38,7 +38,10 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
-        public override string ToString() => FormattableString.Invariant($"({x:0.##}, {y:0.##}, {z:0.##})");
+        public override string ToString() => FormattableString.Invariant($"({Round(x)}, {Round(y)}, {Round(z)})");
+
+        /// <summary>Two decimals, and no "-0".</summary>
+        internal static float Round(float f) => (float)Math.Round(f, 2) + 0f;
     }
 
     /// <summary>A rotation kept as its Euler angles in degrees.</summary>
@@ -64,7 +67,8 @@ namespace UnityEngine
 
         public bool IsWhite => r == 1 && g == 1 && b == 1 && a == 1;
 
-        public override string ToString() => FormattableString.Invariant($"({r:0.##}, {g:0.##}, {b:0.##}, {a:0.##})");
+        public override string ToString() =>
+            FormattableString.Invariant($"({Vector3.Round(r)}, {Vector3.Round(g)}, {Vector3.Round(b)}, {Vector3.Round(a)})");
     }
 
     public static class Mathf
