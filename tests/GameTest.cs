@@ -58,6 +58,61 @@ public abstract class GameTest : IDisposable
         Assert.Equal("Intro", Application.loadedLevelName);
     }
 
+    /// <summary>From the start through the Intro's Play button, past the overlay.</summary>
+    protected void ToLevel(params (string key, int value)[] saved)
+    {
+        ToIntro(saved);
+        Run("wait 3.5", "click Play", "wait 1", "click Mask");
+        Assert.Equal("Level", Application.loadedLevelName);
+    }
+
+    protected static string LevelTile(int i) => "Level Panel/Level Tile " + i;
+
+    /// <summary>Enters a level from the level select, waits out its layout and taps the goal panel away.</summary>
+    protected void EnterLevel(int level, params (string key, int value)[] saved)
+    {
+        ToLevel(saved);
+        Run("click " + LevelTile(level));
+        StartPlay();
+    }
+
+    /// <summary>Behind the demo gate: plays a level on a board of the test's own.</summary>
+    protected void PlayBoard(int level, params string[] rows)
+    {
+        ToIntro();
+        for (int i = 0; i < 8; i++)
+            GV.level_str[level, i] = rows[i];
+        GV.level = level;
+        Application.LoadLevel("Play");
+        StartPlay();
+    }
+
+    static void StartPlay()
+    {
+        WaitFor(() => GameObject.Find("Goal Panel(Clone)") != null);
+        Run("wait 1.1", "click Goal Panel(Clone)");
+        Assert.Equal(GV.STATE.play, GV.state);
+    }
+
+    protected static void WaitFor(Func<bool> ready)
+    {
+        for (int frames = 0; frames < 1200 && !ready(); frames++)
+            Engine.Frame();
+        Assert.True(ready());
+    }
+
+    /// <summary>A tap on the board's cell at that row and column.</summary>
+    protected static string Cell(int i, int j) => FormattableString.Invariant($"tap {-4.725f + 1.35f * j} {4.05f - 1.35f * i}");
+
+    /// <summary>Taps a tile, then an empty cell, and waits until play goes on.</summary>
+    protected static void Move(int fromI, int fromJ, int toI, int toJ)
+    {
+        Run(Cell(fromI, fromJ), Cell(toI, toJ));
+        WaitFor(() => GV.state != GV.STATE.animating);
+    }
+
+    protected static Tile TileAt(int i, int j) => PlayController.grid[i, j] == null ? null : PlayController.grid[i, j].GetComponent<Tile>();
+
     protected static T Find<T>(string path) => GameObject.Find(path).GetComponent<T>();
 
     protected static string Sprite(string path) => Find<SpriteRenderer>(path).sprite.name;

@@ -4,17 +4,7 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static string Tile(int i) => "Level Panel/Level Tile " + i;
-
-    static string Title(int i) => Text(Tile(i) + "/Canvas/Text");
-
-    /// <summary>From the start through the Intro's Play button, past the overlay.</summary>
-    void ToLevel(params (string key, int value)[] saved)
-    {
-        ToIntro(saved);
-        Run("wait 3.5", "click Play", "wait 1", "click Mask");
-        Assert.Equal("Level", Application.loadedLevelName);
-    }
+    static string Title(int i) => Text(LevelTile(i) + "/Canvas/Text");
 
     [Fact]
     public void Level_select_shows_progress_pages_through_the_levels_and_enters_an_unlocked_one()
@@ -22,11 +12,11 @@ public class MenuTests : GameTest
         ToLevel(("done_level", 4));
         Assert.Equal("Level 1", Title(0));
         Assert.Equal("Level 20", Title(19));
-        string[] states = Enumerable.Range(0, 20).Select(i => Sprite(Tile(i) + "/State")).ToArray();
+        string[] states = Enumerable.Range(0, 20).Select(i => Sprite(LevelTile(i) + "/State")).ToArray();
         Assert.All(states.Take(5), s => Assert.Equal("level done", s));
         Assert.Equal("level unlocked", states[5]);
         Assert.All(states.Skip(6), s => Assert.Equal("level locked", s));
-        Run("click " + Tile(7), "wait 0.6");
+        Run("click " + LevelTile(7), "wait 0.6");
         Assert.Equal("Level", Application.loadedLevelName);
 
         Run("click Next", "wait 0.3");
@@ -42,7 +32,7 @@ public class MenuTests : GameTest
         Assert.Equal("Level 1", Title(0));
         Assert.Equal("(0, 0.5, 0)", GameObject.Find("Level Panel").transform.position.ToString());
 
-        Run("click " + Tile(5), "wait 0.4");
+        Run("click " + LevelTile(5), "wait 0.4");
         Assert.Equal("Level", Application.loadedLevelName);
         Run("wait 0.2");
         Assert.Equal("Play", Application.loadedLevelName);
@@ -53,7 +43,7 @@ public class MenuTests : GameTest
     public void Demo_gate_leads_past_level_16_to_the_demo_landing_whose_stores_open_and_back_key_returns()
     {
         ToLevel(("done_level", 20));
-        Run("click " + Tile(16), "wait 0.6");
+        Run("click " + LevelTile(16), "wait 0.6");
         Assert.Equal("DemoLanding", Application.loadedLevelName);
         Assert.Equal(0, GV.level);
         Run("click Garnevio Store", "click Partner Store");

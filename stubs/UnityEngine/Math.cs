@@ -65,7 +65,7 @@ namespace UnityEngine
         public static Color operator +(Color p, Color q) => new Color(p.r + q.r, p.g + q.g, p.b + q.b, p.a + q.a);
         public static Color operator -(Color p, Color q) => new Color(p.r - q.r, p.g - q.g, p.b - q.b, p.a - q.a);
 
-        public bool IsWhite => r == 1 && g == 1 && b == 1 && a == 1;
+        internal bool IsWhite => ToString() == "(1, 1, 1, 1)";
 
         public override string ToString() =>
             FormattableString.Invariant($"({Vector3.Round(r)}, {Vector3.Round(g)}, {Vector3.Round(b)}, {Vector3.Round(a)})");
