@@ -28,8 +28,11 @@ public abstract class GameTest : IDisposable
 
     protected string Output => output.ToString();
 
+    /// <summary>The random seed of the next start.</summary>
+    protected int seed = 1;
+
     /// <summary>A new start from the same prefs file; what was printed before is dropped.</summary>
-    protected void Start(int seed = 1)
+    protected void Start()
     {
         output.GetStringBuilder().Clear();
         Session.Start(seed);
