@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -115,6 +116,9 @@ public abstract class GameTest : IDisposable
     }
 
     protected static Tile TileAt(int i, int j) => PlayController.grid[i, j] == null ? null : PlayController.grid[i, j].GetComponent<Tile>();
+
+    /// <summary>The lines that `show` prints for the active objects at that path.</summary>
+    protected static string[] Shown(string path) => Engine.Show().Split('\n').Where(l => l.StartsWith(path + " (")).ToArray();
 
     protected static T Find<T>(string path) => GameObject.Find(path).GetComponent<T>();
 

@@ -7,8 +7,6 @@ public class IntroTests : GameTest
 {
     static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
 
-    static string[] Shown(string path) => Engine.Show().Split('\n').Where(l => l.StartsWith(path + " (")).ToArray();
-
     [Fact]
     public void Title_hops_three_times_then_the_scene_takes_its_colours_while_the_background_animates()
     {
@@ -56,6 +54,7 @@ public class IntroTests : GameTest
         Assert.Equal("settings button", Sprite("Settings"));
         Assert.DoesNotContain("sound:", Output.Substring(before));
 
+        GV.tutorial_on = 1; // as a new process would hold it before reading the prefs
         ToIntro();
         Assert.Equal(0, GV.sound_on);
         Assert.Equal(0, GV.tutorial_on);

@@ -4,8 +4,6 @@ using Xunit;
 
 public class PlayTests : GameTest
 {
-    static string Shown() => Engine.Show();
-
     [Fact]
     public void Level_start_lays_out_the_board_row_by_row_then_the_goal_panel_waits_a_second_for_a_tap()
     {
@@ -34,7 +32,7 @@ public class PlayTests : GameTest
         Assert.Null(GameObject.Find("Goal Panel(Clone)"));
         Assert.Null(GameObject.Find("Tutorial(Clone)"));
         Run("wait 1");
-        Assert.Contains("Cage(Clone)", Shown());
+        Assert.NotEmpty(Shown("Cage(Clone)"));
     }
 
     [Fact]
@@ -49,7 +47,7 @@ public class PlayTests : GameTest
         Assert.Equal(("opened", -1), (TileAt(7, 3).state0, Tile.selected_i));
 
         Run(Cell(7, 3), Cell(6, 2), "wait 0.05");
-        Assert.Contains("Trail(Clone)", Shown());
+        Assert.NotEmpty(Shown("Trail(Clone)"));
         WaitFor(() => GV.state == GV.STATE.play);
         Assert.Equal((1, 9), (GV.num_moves, GV.score));
         Assert.Equal(1, TileAt(6, 2).col_id);
@@ -89,7 +87,7 @@ public class PlayTests : GameTest
     {
         PlayBoard(4, "00000000", "00000000", "00000000", "00000000", "00000000", "00300000", "00300000", "22000200");
         Run(Cell(7, 5), Cell(7, 2));
-        WaitFor(() => Shown().Contains("text=\"Combo x2\""));
+        WaitFor(() => Shown("Text Blast(Clone)").Any(l => l.EndsWith("text=\"Combo x2\"")));
         WaitFor(() => GV.state == GV.STATE.play);
         Assert.Equal(3, TileAt(7, 2).col_id);
         Assert.Equal(1 * 6 * 6 + 2 * 9 * 9, GV.score);

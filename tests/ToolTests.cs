@@ -32,7 +32,7 @@ public class ToolTests : GameTest
         WaitFor(() => PlayController.tools[0] != null);
         GameObject first = PlayController.tools[0];
         Assert.NotNull(first.transform.Find("Pinwheel 0"));
-        WaitFor(() => Engine.Show().Contains("Firework(Clone)"));
+        WaitFor(() => Shown("Firework(Clone)").Length > 0);
         Assert.Null(first.transform.Find("Pinwheel 0"));
         Assert.Contains("sound: unwrap", Output);
         WaitFor(() => GV.state == GV.STATE.play);
@@ -41,11 +41,10 @@ public class ToolTests : GameTest
         Assert.Equal("(-4.72, -6.75, -1)", first.transform.position.ToString());
         Assert.All(Enumerable.Range(0, 3), s => Assert.Equal(("tool remove", 0), (ToolIn(s).GetComponent<SpriteRenderer>().sprite.name, ToolIn(s).tool_id)));
 
-        int tools = Engine.Show().Split('\n').Count(l => l.StartsWith("Tool(Clone) "));
         Run(Cell(4, 4), Cell(6, 4));
-        WaitFor(() => Engine.Show().Split('\n').Count(l => l.StartsWith("Tool(Clone) ")) > tools);
+        WaitFor(() => Shown("Tool(Clone)").Length == 4);
         Run("wait 3");
-        Assert.Equal(tools, Engine.Show().Split('\n').Count(l => l.StartsWith("Tool(Clone) ")));
+        Assert.Equal(3, Shown("Tool(Clone)").Length);
         Assert.Same(first, PlayController.tools[0]);
         Assert.NotNull(PlayController.tools[3].GetComponent<ToolLock>());
     }
@@ -120,8 +119,8 @@ public class ToolTests : GameTest
         Run(Cell(7, 4), Cell(7, 5), "wait 0.1");
         Assert.Equal(4, PlayController.num_tools);
         Assert.Null(PlayController.tools[3]);
-        Assert.Contains("sprite=unlock", Engine.Show());
+        Assert.Contains(Shown("Lock(Clone)"), l => l.EndsWith("sprite=unlock"));
         Run("wait 3");
-        Assert.Equal(4, Engine.Show().Split('\n').Count(l => l.StartsWith("Lock(Clone) ")));
+        Assert.Equal(4, Shown("Lock(Clone)").Length);
     }
 }
