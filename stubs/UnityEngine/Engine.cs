@@ -385,7 +385,7 @@ namespace UnityEngine
             return cam == null ? (Vector3.zero, Screen.height / 200f) : (cam.transform.position, cam.orthographicSize);
         }
 
-        public static Vector3 ScreenToWorld(Vector3 p)
+        static Vector3 ScreenToWorld(Vector3 p)
         {
             (Vector3 cam, float size) = View();
             float unit = Screen.height / 2f / size;

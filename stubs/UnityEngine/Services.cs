@@ -141,8 +141,6 @@ namespace UnityEngine
 
         static void Save() => File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
 
-        public static bool HasKey(string key) => values.ContainsKey(key);
-
         public static string GetString(string key, string defaultValue) =>
             values.TryGetValue(key, out string v) ? v : defaultValue;
 
