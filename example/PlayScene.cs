@@ -117,13 +117,18 @@ static class PlayScene
         });
     }
 
+    /// <summary>The icon of the moves, sevens or unlocks ("Move", "Seven", "Unlock").</summary>
+    static GameObject Icon(string name, GameObject parent, float x, float y)
+    {
+        GameObject icon = Obj(name + " Icon", parent, x, y);
+        Picture(icon, name.ToLowerInvariant() + "s icon");
+        return icon;
+    }
+
     static GameObject TopBar()
     {
         GameObject bar = Obj("Top Bar", null, 0, 8.2f);
-        GameObject move = Obj("Move Icon", bar, -1.8f, 0), seven = Obj("Seven Icon", bar, 0.9f, 0), unlock = Obj("Unlock Icon", bar, 3.6f, 0);
-        Picture(move, "moves icon");
-        Picture(seven, "sevens icon");
-        Picture(unlock, "unlocks icon");
+        GameObject move = Icon("Move", bar, -1.8f, 0), seven = Icon("Seven", bar, 0.9f, 0), unlock = Icon("Unlock", bar, 3.6f, 0);
         Add<TopBar>(bar, t =>
         {
             t.moveIcon = move;
@@ -164,10 +169,7 @@ static class PlayScene
         GameObject panel = Engine.Prefab("Gameover Panel");
         panel.transform.localPosition = new Vector3(0, 0, -5);
         Picture(panel, "gameover panel");
-        GameObject move = Obj("Move Icon", panel, -2, 0), seven = Obj("Seven Icon", panel, -2, -1.5f), unlock = Obj("Unlock Icon", panel, -2, -3);
-        Picture(move, "moves icon");
-        Picture(seven, "sevens icon");
-        Picture(unlock, "unlocks icon");
+        GameObject move = Icon("Move", panel, -2, 0), seven = Icon("Seven", panel, -2, -1.5f), unlock = Icon("Unlock", panel, -2, -3);
         GameObject next = Button("Next", panel, 2, -5.5f);
         next.SetActive(false);
         Text nextMain = Label("Main Text", next, 0, 0.3f, "Next");

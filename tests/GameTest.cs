@@ -91,7 +91,8 @@ public abstract class GameTest : IDisposable
         StartPlay();
     }
 
-    static void StartPlay()
+    /// <summary>Waits for the goal panel and taps it away once it takes taps.</summary>
+    protected static void StartPlay()
     {
         WaitFor(() => GameObject.Find("Goal Panel(Clone)") != null);
         Run("wait 1.1", "click Goal Panel(Clone)");

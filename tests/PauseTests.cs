@@ -25,8 +25,8 @@ public class PauseTests : GameTest
         Assert.Equal(1, GV.num_moves);
         Run("click " + Panel + "Restart", "wait 0.3");
         Assert.Equal(0, GV.num_moves);
-        WaitFor(() => GameObject.Find("Goal Panel(Clone)") != null);
-        Run("wait 1.1", "click Goal Panel(Clone)", "key escape", "click " + Panel + "Exit", "click " + Panel + "Exit", "wait 0.3");
+        StartPlay();
+        Run("key escape", "click " + Panel + "Exit", "click " + Panel + "Exit", "wait 0.3");
         Assert.Equal("Level", Application.loadedLevelName);
     }
 
