@@ -151,6 +151,7 @@ public class AdMobManager2 : MonoBehaviour {
 	public void HandleInterstitialClosed(object sender, EventArgs args)
 	{
 		MonoBehaviour.print("HandleInterstitialClosed event received");
+		RequestInterstitial();
 	}
 	
 	public void HandleInterstitialLeftApplication(object sender, EventArgs args)

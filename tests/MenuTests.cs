@@ -120,5 +120,8 @@ public class MenuTests : GameTest
         Run("wait 3.5", "click Play", "wait 1", "key escape", "wait 0.1");
         Assert.Equal("Intro", Application.loadedLevelName);
         Assert.Contains("ad: interstitial unexpected_platform shown", Output);
+
+        Run("wait 3.5", "click Play", "wait 1", "key escape", "wait 0.1");
+        Assert.Equal(2, Output.Split("ad: interstitial unexpected_platform shown").Length - 1);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the mobile ads plug-in (a plain stand-in, no ad network): loading an ad raises
-// AdLoaded, after which it counts as loaded; showing one prints which ad unit was shown.
+// AdLoaded, after which it counts as loaded; showing one prints which ad unit was shown. An
+// interstitial covers the screen once: the user closes it at once, and it is used up.
 using System;
 using UnityEngine;
 
@@ -45,7 +46,16 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
-        public void Show() => Engine.Print("ad: " + kind + " " + adUnitId + " shown");
+        public void Show()
+        {
+            Engine.Print("ad: " + kind + " " + adUnitId + " shown");
+            if (!(this is InterstitialAd))
+                return;
+            loaded = false;
+            AdOpened?.Invoke(this, EventArgs.Empty);
+            AdClosing?.Invoke(this, EventArgs.Empty);
+            AdClosed?.Invoke(this, EventArgs.Empty);
+        }
     }
 
     public class BannerView : Ad
