@@ -168,9 +168,9 @@ public class PlayController : MonoBehaviour {
 				return;
 			}
 
-			add_move ();
 			// Jump if jump-tool is selected
 			if (selected_tool_id == 3) {
+				add_move ();
 				StartCoroutine (jump_process (idx_i, idx_j));
 			}
 			// Otherwise slide
@@ -193,6 +193,7 @@ public class PlayController : MonoBehaviour {
 			GV.state = GV.STATE.play;
 			yield break;
 		}
+		add_move ();
 
 		// Move the tile from source to destination
 		yield return StartCoroutine (move_tile (dest_i, dest_j));

@@ -77,9 +77,11 @@ public class PlayTests : GameTest
         Assert.Equal(2, TileAt(7, 0).col_id);
         Assert.Null(TileAt(0, 0));
         Assert.Equal((7, 0), (Tile.selected_i, Tile.selected_j));
+        Assert.Equal(0, GV.num_moves);
         Run(Cell(1, 1));
         WaitFor(() => GV.state == GV.STATE.play);
         Assert.Equal(2, TileAt(1, 1).col_id);
+        Assert.Equal(1, GV.num_moves);
     }
 
     [Fact]
