@@ -240,7 +240,7 @@ public class PlayController : MonoBehaviour {
 		Vector3 dest = new Vector3 (cell_x [dest_j], cell_y [dest_i], obj.transform.position.z);
 
 		// Lift the tiles above
-		transform.position = transform.position + lift;
+		obj.transform.position = obj.transform.position + lift;
 		dest = dest + lift;
 
 		// Sound effect
