@@ -3,8 +3,9 @@
  * initialization. That coroutine slides the wrapped tool in, shrinks it away with a firework,
  * picks a random tool id capped by the level and grows it back with that sprite; only then can it
  * be tapped. Selecting a tool writes the slot and tool id into PlayController's static fields,
- * which Tile reads, shows a tooltip and starts a repeating pulse. deselect clears all of these.
- * Any tool tap also clears the current tile selection.
+ * which Tile reads, shows a tooltip and starts a repeating pulse. deselect clears all of these
+ * and restores the scale. A removed tool takes no more taps. Any tool tap also clears the current
+ * tile selection.
  */
 using UnityEngine;
 using System.Collections;
@@ -29,6 +30,7 @@ public class Tool : MonoBehaviour {
 
     void Awake () {
         ren = GetComponent<SpriteRenderer>  ();
+        org_scale = transform.localScale;
         selectable = false;
         toolTip = GameObject.Find ("Tooltip/Text").GetComponent<Text> ();
     }
@@ -146,9 +148,11 @@ public class Tool : MonoBehaviour {
 
         ren.color = new Color (1.0f, 1.0f, 1.0f);
         StopCoroutine ("pulsing");
+        transform.localScale = org_scale;
     }
 
     public void remove () {
+        selectable = false;
         deselect ();
         StartCoroutine (removing ());
     }
