@@ -32,7 +32,7 @@ public class IntroTileSpawner : MonoBehaviour {
 			g.GetComponent<IntroTileAnime>().setup(id,yc,ang);
 			id = (id+1)%7;
 
-			ang = ang_rate*Time.deltaTime;
+			ang += ang_rate*Time.deltaTime;
 
 			yield return new WaitForSeconds(0.25f);
 		}
