@@ -22,20 +22,20 @@ public class Bounce : MonoBehaviour
         int index = 0;
         while (index < this.max_bounce)
         {
-            this.bounce[index] = 1f - Mathf.Exp(-0.35f * (float)index) * Mathf.Cos(0.4f * (float)index);
+            this.bounce[index] = 1f - Mathf.Exp(-0.35f * index) * Mathf.Cos(0.4f * index);
             ++index;
         }
         this.StartCoroutine(this.appear());
     }
 
-    private System.Collections.IEnumerator appear()
+    private IEnumerator appear()
     {
-        yield return (object)new WaitForSeconds(Random.Range(0.0f, 0.5f));
+        yield return new WaitForSeconds(Random.Range(0.0f, 0.5f));
         int i = 0;
         while (i < this.max_bounce)
         {
             this.transform.localScale = this.max_scale * this.bounce[i];
-            yield return (object)new WaitForSeconds(this.bounce_rate);
+            yield return new WaitForSeconds(this.bounce_rate);
             ++i;
         }
         this.transform.localScale = this.max_scale;

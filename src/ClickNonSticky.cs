@@ -27,24 +27,20 @@ public class ClickNonSticky : MonoBehaviour
         this.StartCoroutine(this.click());
     }
 
-    private System.Collections.IEnumerator click()
+    private IEnumerator click()
     {
         this.clicked = true;
         AudioManager.play("click");
         // Unity's Object-to-bool conversion treats an unassigned sprite as false, so the sprite is
         // left unchanged.
-        if ((bool)(Object)this.highlightSprite)
+        if (this.highlightSprite)
             this.GetComponent<SpriteRenderer>().sprite = this.highlightSprite;
-        Transform transform = this.transform;
-        Vector3 localScale = transform.localScale * 0.9f;
-        transform.localScale = localScale;
-        yield return (object)new WaitForSeconds(this.waitTime);
+        this.transform.localScale *= 0.9f;
+        yield return new WaitForSeconds(this.waitTime);
         // Always restores the sprite captured in Start, overwriting any change made during the
         // wait.
         this.GetComponent<SpriteRenderer>().sprite = this.usualSprite;
-        transform = this.transform;
-        localScale = transform.localScale / 0.9f;
-        transform.localScale = localScale;
+        this.transform.localScale /= 0.9f;
         this.clicked = false;
     }
 }

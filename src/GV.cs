@@ -60,7 +60,7 @@ public class GV : MonoBehaviour
 
     private void Awake()
     {
-        UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)this.gameObject);
+        DontDestroyOnLoad(this.gameObject);
     }
 
     private void Start()
@@ -85,7 +85,7 @@ public class GV : MonoBehaviour
         GV.max_combo = EncryptedPlayerPrefs.GetInt("max_combo", 0);
         GV.done_level = EncryptedPlayerPrefs.GetInt("done_level", -1);
         for (int index = 0; index < GV.num_achieve; ++index)
-            GV.achieved[index] = EncryptedPlayerPrefs.GetInt("achieved_" + (object)index, 0);
+            GV.achieved[index] = EncryptedPlayerPrefs.GetInt("achieved_" + index, 0);
         this.StartCoroutine(this.loading());
     }
 
@@ -94,11 +94,11 @@ public class GV : MonoBehaviour
         this.load_trivias();
         // Each yield hands control back for one frame, so the three loads run on successive
         // frames.
-        yield return (object)null;
+        yield return null;
         this.load_levels();
-        yield return (object)null;
+        yield return null;
         this.load_records();
-        yield return (object)null;
+        yield return null;
     }
 
     private void load_trivias()
@@ -138,7 +138,7 @@ public class GV : MonoBehaviour
             ++num;
         }
         stringReader.Close();
-        UnityEngine.Debug.Log((object)("num levels=" + (object)num));
+        UnityEngine.Debug.Log("num levels=" + num);
     }
 
     private void load_records()
@@ -149,12 +149,12 @@ public class GV : MonoBehaviour
         GV.max_unlocks_lvl = new int[GV.max_level + 1];
         for (int index = 0; index <= GV.max_level; ++index)
         {
-            GV.max_score_lvl[index] = EncryptedPlayerPrefs.GetInt("max_score_" + (object)index, 0);
+            GV.max_score_lvl[index] = EncryptedPlayerPrefs.GetInt("max_score_" + index, 0);
             // Missing minimum-move records default to 999999, so any real move count beats them.
             // The other records default to 0.
-            GV.min_moves_lvl[index] = EncryptedPlayerPrefs.GetInt("min_moves_" + (object)index, 999999);
-            GV.max_sevens_lvl[index] = EncryptedPlayerPrefs.GetInt("max_sevens_" + (object)index, 0);
-            GV.max_unlocks_lvl[index] = EncryptedPlayerPrefs.GetInt("max_unlocks_" + (object)index, 0);
+            GV.min_moves_lvl[index] = EncryptedPlayerPrefs.GetInt("min_moves_" + index, 999999);
+            GV.max_sevens_lvl[index] = EncryptedPlayerPrefs.GetInt("max_sevens_" + index, 0);
+            GV.max_unlocks_lvl[index] = EncryptedPlayerPrefs.GetInt("max_unlocks_" + index, 0);
         }
     }
 

@@ -31,7 +31,7 @@ public class IToggleSetting : MonoBehaviour
         StartCoroutine(click());
     }
 
-    private System.Collections.IEnumerator click()
+    private IEnumerator click()
     {
         this.clicked = true;
         AudioManager.play("click");
@@ -48,13 +48,9 @@ public class IToggleSetting : MonoBehaviour
             turnOn();
         }
 
-        Transform transform = this.transform;
-        Vector3 localScale = transform.localScale * 0.9f;
-        transform.localScale = localScale;
-        yield return (object)new WaitForSeconds(this.waitTime);
-        transform = this.transform;
-        localScale = transform.localScale / 0.9f;
-        transform.localScale = localScale;
+        this.transform.localScale *= 0.9f;
+        yield return new WaitForSeconds(this.waitTime);
+        this.transform.localScale /= 0.9f;
         this.clicked = false;
     }
 

@@ -30,14 +30,14 @@ public class IntroTitle7 : MonoBehaviour
         this.StartCoroutine(this.jump());
     }
 
-    private System.Collections.IEnumerator spinwheel()
+    private IEnumerator spinwheel()
     {
-        yield return (object)new WaitForSeconds(this.delay);
+        yield return new WaitForSeconds(this.delay);
         this.pinWheel0.SetActive(true);
         this.pinWheel1.SetActive(true);
     }
 
-    private System.Collections.IEnumerator jump()
+    private IEnumerator jump()
     {
         float x0_in = 10f;
         float y0_in = -5.5f;
@@ -45,23 +45,23 @@ public class IntroTitle7 : MonoBehaviour
         float y1_in = -4.2f;
         float t_in = 0.5f;
         // Yielding the nested coroutine waits for the hop to finish before the sound plays.
-        yield return (object)this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
+        yield return this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
         AudioManager.play("hammer");
         x0_in = 2.2f;
         y0_in = -4.2f;
         x1_in = -2.2f;
         y1_in = -4.2f;
         t_in = 0.5f;
-        yield return (object)this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
+        yield return this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
         AudioManager.play("hammer");
         x0_in = -2.2f;
         y0_in = -4.2f;
         x1_in = 0.0f;
         y1_in = -1.1f;
         t_in = 0.5f;
-        yield return (object)this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
+        yield return this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
         AudioManager.play("hammer");
-        yield return (object)new WaitForSeconds(1.5f);
+        yield return new WaitForSeconds(1.5f);
         AudioManager.music("main");
         AudioManager.play("hammer");
         Camera.main.backgroundColor = new Color(0.8f, 0.8f, 0.8f);
@@ -71,7 +71,7 @@ public class IntroTitle7 : MonoBehaviour
         this.flyer.GetComponent<SpriteRenderer>().color = Color.white;
     }
 
-    private System.Collections.IEnumerator jump1(
+    private IEnumerator jump1(
         float x0_in,
         float y0_in,
         float x1_in,
@@ -80,17 +80,17 @@ public class IntroTitle7 : MonoBehaviour
     {
         int num_steps = 25;
         // Example: 0.5 s over 25 steps gives 0.02 s per step.
-        float del_t = t_in / (float)num_steps;
+        float del_t = t_in / num_steps;
         this.count_speed(x0_in, y0_in, x1_in, y1_in, t_in);
         int i = 0;
         while (i < num_steps)
         {
             // Using i + 1 means the last step reaches t = t_in and lands exactly on (x1, y1).
-            float t = del_t * (float)(i + 1);
+            float t = del_t * (i + 1);
             float x = x0_in + t * this.x_spd;
             float y = y0_in + this.y_spd * t + 0.5f * t * t * this.g;
             this.transform.position = new Vector3(x, y, this.transform.position.z);
-            yield return (object)new WaitForSeconds(del_t);
+            yield return new WaitForSeconds(del_t);
             ++i;
         }
     }
@@ -106,7 +106,7 @@ public class IntroTitle7 : MonoBehaviour
     private void OnDestroy()
     {
         // Restarts the main music only while an object with that exact name exists.
-        if (!((Object)GameObject.Find("Audio Manager (Persistent)") != (Object)null))
+        if (GameObject.Find("Audio Manager (Persistent)") == null)
             return;
         AudioManager.music("main");
     }

@@ -15,9 +15,9 @@ public class IntroTitleT : MonoBehaviour
         this.StartCoroutine(this.bouncing());
     }
 
-    private System.Collections.IEnumerator bouncing()
+    private IEnumerator bouncing()
     {
-        yield return (object)new WaitForSeconds(this.delay);
+        yield return new WaitForSeconds(this.delay);
         float vel_x = Random.Range(-0.35f, 0.35f);
         float vel_y = Random.Range(0.3f, 0.5f);
         float g = -0.04f;
@@ -26,9 +26,9 @@ public class IntroTitleT : MonoBehaviour
             this.transform.position += new Vector3(vel_x, vel_y, -0.01f);
             this.transform.Rotate(0.0f, 0.0f, 10f);
             vel_y += g;
-            yield return (object)new WaitForSeconds(0.02f);
+            yield return new WaitForSeconds(0.02f);
         }
         while (this.transform.position.y > -9.8f);
-        Object.Destroy((Object)this.gameObject);
+        Destroy(this.gameObject);
     }
 }

@@ -44,9 +44,9 @@ public class LevelPanelControl : PanelControl
         base.PrevPage();
     }
 
-    private System.Collections.IEnumerator UpdateLevelMenus(int inc)
+    private IEnumerator UpdateLevelMenus(int inc)
     {
-        yield return (object)new WaitForSeconds(this.rate * 5f);
+        yield return new WaitForSeconds(this.rate * 5f);
         int i = 0;
         while (i < this.level_menu.Length)
         {

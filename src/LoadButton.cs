@@ -18,9 +18,9 @@ public class LoadButton : MonoBehaviour
         this.StartCoroutine(this.enterPlayroom());
     }
 
-    private System.Collections.IEnumerator enterPlayroom()
+    private IEnumerator enterPlayroom()
     {
-        yield return (object)new WaitForSeconds(0.5f);
+        yield return new WaitForSeconds(0.5f);
         GV.level = EncryptedPlayerPrefs.GetInt("level", 0);
         Application.LoadLevel("Play");
     }

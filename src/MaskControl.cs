@@ -15,9 +15,9 @@ public class MaskControl : MonoBehaviour
         this.StartCoroutine(this.allowClick());
     }
 
-    private System.Collections.IEnumerator allowClick()
+    private IEnumerator allowClick()
     {
-        yield return (object)new WaitForSeconds(this.waitTime);
+        yield return new WaitForSeconds(this.waitTime);
         this.can_click = true;
     }
 
@@ -25,6 +25,6 @@ public class MaskControl : MonoBehaviour
     {
         if (!this.can_click)
             return;
-        Object.Destroy((Object)this.gameObject);
+        Destroy(this.gameObject);
     }
 }

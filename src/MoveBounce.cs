@@ -21,15 +21,15 @@ public class MoveBounce : MonoBehaviour
         int index = 0;
         while (index < this.max_bounce)
         {
-            this.bounce[index] = 1f - Mathf.Exp(-0.35f * (float)index) * Mathf.Cos(0.4f * (float)index);
+            this.bounce[index] = 1f - Mathf.Exp(-0.35f * index) * Mathf.Cos(0.4f * index);
             ++index;
         }
         this.StartCoroutine(this.bouncing());
     }
 
-    private System.Collections.IEnumerator bouncing()
+    private IEnumerator bouncing()
     {
-        yield return (object)new WaitForSeconds(this.delay);
+        yield return new WaitForSeconds(this.delay);
         if (this.sound)
             AudioManager.play("slide");
         // The start point is read after the delay, so any move made during the wait becomes the
@@ -42,7 +42,7 @@ public class MoveBounce : MonoBehaviour
             // With 30 steps, the last factor is 1 − e^(−10.15)·cos(11.6), which is about 1. The
             // object therefore stops within a negligible distance of dest_pos and is not snapped.
             this.transform.position = org_pos + diff_pos * this.bounce[i];
-            yield return (object)new WaitForSeconds(this.bounce_rate);
+            yield return new WaitForSeconds(this.bounce_rate);
             ++i;
         }
     }

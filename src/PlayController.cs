@@ -150,8 +150,8 @@ public class PlayController : MonoBehaviour {
 			// Find coordinates with respect to center of the screen in terms of tile-size units
 			float x = (Input.mousePosition.x - Screen.width / 2f) / t_size_px;
 			float y = -(Input.mousePosition.y - Screen.height / 2f)  / t_size_px;
-			int idx_j = (int)Mathf.RoundToInt (x + num_cols / 2f - 0.5f);
-			int idx_i = (int)Mathf.RoundToInt (y + num_rows / 2f - 1f);
+			int idx_j = Mathf.RoundToInt (x + num_cols / 2f - 0.5f);
+			int idx_i = Mathf.RoundToInt (y + num_rows / 2f - 1f);
 
 			// Is the cursor in the field
 			if (idx_i < 0 || idx_i > num_rows - 1) {
@@ -249,7 +249,7 @@ public class PlayController : MonoBehaviour {
 		// Animating speed
 		int num_steps = 20;
 		for (int i = 0; i < num_steps; i++) {
-			obj.transform.position = Vector3.Lerp (obj.transform.position, dest, (float)0.25);
+			obj.transform.position = Vector3.Lerp (obj.transform.position, dest, 0.25f);
 			yield return new WaitForSeconds (0.03f);
 		}
 
@@ -365,7 +365,7 @@ public class PlayController : MonoBehaviour {
 			Vector3 dest = new Vector3 (cell_x [next_j], cell_y [next_i], obj.transform.position.z);
 			for (int i = 0; i < 3; i++) {
                 // Use lerp which is probably fastest way
-				obj.transform.position = Vector3.Lerp (obj.transform.position, dest, (float)0.5);
+				obj.transform.position = Vector3.Lerp (obj.transform.position, dest, 0.5f);
 				yield return null;
 			}
 

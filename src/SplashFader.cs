@@ -18,22 +18,21 @@ public class SplashFader : MonoBehaviour
         this.StartCoroutine(this.wait());
     }
 
-    private System.Collections.IEnumerator wait()
+    private IEnumerator wait()
     {
-        yield return (object)new WaitForSeconds(this.waitTime);
+        yield return new WaitForSeconds(this.waitTime);
         this.can_click = true;
     }
 
-    private System.Collections.IEnumerator fade()
+    private IEnumerator fade()
     {
         int num = 0;
         while (num < 10)
         {
             // Ten steps of 0.1 take alpha from 1 to 0. With the default 0.03 s, the fade lasts
             // about 0.3 s.
-            Color color = this.renderer.material.color - new Color(0.0f, 0.0f, 0.0f, 0.1f);
-            this.renderer.material.color = color;
-            yield return (object)new WaitForSeconds(this.fadeTime);
+            this.renderer.material.color -= new Color(0.0f, 0.0f, 0.0f, 0.1f);
+            yield return new WaitForSeconds(this.fadeTime);
             num += 1;
         }
         Application.LoadLevel(this.next_scene);

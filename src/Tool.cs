@@ -92,7 +92,7 @@ public class Tool : MonoBehaviour {
         num_steps = 10;
         // Counts i from 10 down to 0, so the scale shrinks from full to zero over 11 frames.
         for (int i = num_steps; i >= 0; i--) {
-            transform.localScale = org_scale * (float)(i) / (float)(num_steps);
+            transform.localScale = org_scale * i / num_steps;
             yield return new WaitForSeconds (0.02f);
         }
         transform.localScale = Vector3.zero;
@@ -108,7 +108,7 @@ public class Tool : MonoBehaviour {
         tool_id = Random.Range (0, max_tool_id);
         ren.sprite = toolSpr [tool_id];
         for (int i = 1; i <= num_steps; i++) {
-            transform.localScale = org_scale * (float)(i) / (float)(num_steps);
+            transform.localScale = org_scale * i / num_steps;
             yield return new WaitForSeconds (0.02f);
         }
         transform.localScale = org_scale;
@@ -163,7 +163,7 @@ public class Tool : MonoBehaviour {
         float end_scale   = 1.2f;
         // Steps of 0.02 per frame from 0.8 up to 1.2 and back, about 20 frames each way. It then
         // restarts itself under the same name, so StopCoroutine("pulsing") ends the chain.
-        float scale_step  = (end_scale - start_scale) / (float)steps;
+        float scale_step  = (end_scale - start_scale) / steps;
 
         for (float s  = start_scale; s < end_scale; s += scale_step) {
             transform.localScale = org_scale * s;

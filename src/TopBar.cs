@@ -94,7 +94,7 @@ public class TopBar : MonoBehaviour {
         float start_scale = 1.0f;
         float end_scale   = 1.4f;
         // Steps of 0.02 per frame from 1.0 up to 1.4 and back, about 20 frames each way.
-        float scale_step  = (end_scale - start_scale) / (float)(steps);
+        float scale_step  = (end_scale - start_scale) / steps;
 
         for (float s  = start_scale; s < end_scale; s += scale_step) {
             obj.transform.localScale = org_scale * s;
