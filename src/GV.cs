@@ -122,23 +122,23 @@ public class GV : MonoBehaviour
         GV.level_tgt = new int[GV.max_level + 1, 2];
         TextAsset textAsset = Resources.Load("levels") as TextAsset;
         StringReader stringReader = new StringReader(textAsset.text);
-        int num = 0;
+        int num_levels = 0;
         string str;
         while ((str = stringReader.ReadLine()) != null)
         {
             // Each level takes a 12-line block: one line here, 8 lines read into slots 0–7, 2
             // integer targets, then one skipped separator line. A file with more than max_level +
             // 1 blocks overruns the arrays, and a non-integer target line makes int.Parse throw.
-            GV.level_str[num, 0] = str;
+            GV.level_str[num_levels, 0] = str;
             for (int index = 0; index < 8; ++index)
-                GV.level_str[num, index] = stringReader.ReadLine();
+                GV.level_str[num_levels, index] = stringReader.ReadLine();
             for (int index = 0; index < 2; ++index)
-                GV.level_tgt[num, index] = int.Parse(stringReader.ReadLine());
+                GV.level_tgt[num_levels, index] = int.Parse(stringReader.ReadLine());
             stringReader.ReadLine();
-            ++num;
+            ++num_levels;
         }
         stringReader.Close();
-        UnityEngine.Debug.Log("num levels=" + num);
+        UnityEngine.Debug.Log("num levels=" + num_levels);
     }
 
     private void load_records()

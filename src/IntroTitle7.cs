@@ -1,7 +1,7 @@
 /*
  * Animates a title object along three parabolic hops, with a hammer sound after each landing. It
  * then switches the scene to its full-colour look, starts the main music and sets the flyer
- * spinning. jump chains jump1 calls so each hop starts where the previous one ended. jump1 gets
+ * spinning. jump chains hop calls so each hop starts where the previous one ended. hop gets
  * its launch speeds from count_speed, using start point, end point, duration and the fixed gravity
  * g. spinwheel runs alongside and only activates the two pinwheels after delay.
  */
@@ -23,7 +23,7 @@ public class IntroTitle7 : MonoBehaviour
     private void Start()
     {
         // Gravity in world units per second squared. It must be set before the first hop, because
-        // count_speed and jump1 both use it.
+        // count_speed and hop both use it.
         this.g = -50f;
         this.flyer.GetComponent<Pinwheel>().spin_factor = 0.0f;
         this.StartCoroutine(this.spinwheel());
@@ -45,21 +45,21 @@ public class IntroTitle7 : MonoBehaviour
         float y1_in = -4.2f;
         float t_in = 0.5f;
         // Yielding the nested coroutine waits for the hop to finish before the sound plays.
-        yield return this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
+        yield return this.StartCoroutine(this.hop(x0_in, y0_in, x1_in, y1_in, t_in));
         AudioManager.play("hammer");
         x0_in = 2.2f;
         y0_in = -4.2f;
         x1_in = -2.2f;
         y1_in = -4.2f;
         t_in = 0.5f;
-        yield return this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
+        yield return this.StartCoroutine(this.hop(x0_in, y0_in, x1_in, y1_in, t_in));
         AudioManager.play("hammer");
         x0_in = -2.2f;
         y0_in = -4.2f;
         x1_in = 0.0f;
         y1_in = -1.1f;
         t_in = 0.5f;
-        yield return this.StartCoroutine(this.jump1(x0_in, y0_in, x1_in, y1_in, t_in));
+        yield return this.StartCoroutine(this.hop(x0_in, y0_in, x1_in, y1_in, t_in));
         AudioManager.play("hammer");
         yield return new WaitForSeconds(1.5f);
         AudioManager.music("main");
@@ -71,7 +71,7 @@ public class IntroTitle7 : MonoBehaviour
         this.flyer.GetComponent<SpriteRenderer>().color = Color.white;
     }
 
-    private IEnumerator jump1(
+    private IEnumerator hop(
         float x0_in,
         float y0_in,
         float x1_in,

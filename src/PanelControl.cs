@@ -10,7 +10,7 @@ public class PanelControl : MonoBehaviour
 	{
 		if (moving == false)
 		{
-			StartCoroutine (PrevPage2 ()) ;
+			StartCoroutine (SlideToPrevPage ()) ;
 		}
 	}
 
@@ -18,11 +18,11 @@ public class PanelControl : MonoBehaviour
 	{
 		if (moving == false)
 		{
-			StartCoroutine (NextPage2 ()) ;
+			StartCoroutine (SlideToNextPage ()) ;
 		}
 	}
 
-	private IEnumerator NextPage2 ()
+	private IEnumerator SlideToNextPage ()
 	{
 		Vector3 p1 = transform.position ;
 		Vector3 p2 = new Vector3 (p1.x - 12.2f, p1.y, p1.z) ;		// Anim.
@@ -51,7 +51,7 @@ public class PanelControl : MonoBehaviour
 		moving = false ;
 	}
 	
-	private IEnumerator PrevPage2 ()
+	private IEnumerator SlideToPrevPage ()
 	{
 		Vector3 p1 = transform.position ;
 		Vector3 p2 = new Vector3 (p1.x + 12.2f, p1.y, p1.z) ;		// Anim.

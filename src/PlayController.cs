@@ -432,8 +432,8 @@ public class PlayController : MonoBehaviour {
 				GV.score += num_chains * temp * temp;
 
 				if (num_chains >= 2) {
-					GameObject temp2 = Instantiate (text_blast) as GameObject;
-					temp2.GetComponent<TextMesh> ().text = "Combo x" + num_chains;
+					GameObject combo_text = Instantiate (text_blast) as GameObject;
+					combo_text.GetComponent<TextMesh> ().text = "Combo x" + num_chains;
 					if (num_chains > GV.curr_max_combo) {
 						GV.curr_max_combo = num_chains;
 					}
@@ -447,7 +447,7 @@ public class PlayController : MonoBehaviour {
 				yield return new WaitForSeconds (0.1f);
 
 				// Add next tile with next id
-				add_tile2 (col_id + 1, idx_i, idx_j);
+				add_tile_at (col_id + 1, idx_i, idx_j);
 
 				yield return new WaitForSeconds (0.5f);
 			} else {
@@ -460,10 +460,10 @@ public class PlayController : MonoBehaviour {
 	public void change_tile_val(int inc) {
 		GV.state = GV.STATE.animating;
 
-		StartCoroutine (change_tile_val1(inc));
+		StartCoroutine (change_tile_val_process(inc));
 	}
 
-	private IEnumerator change_tile_val1(int inc) {
+	private IEnumerator change_tile_val_process(int inc) {
 		int i = Tile.selected_i, j = Tile.selected_j;
 
         int id = grid[i, j].GetComponent<Tile>().col_id;
@@ -482,7 +482,7 @@ public class PlayController : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 
 		// Add new tile with next id
-        add_tile2(id + inc, i, j);
+        add_tile_at(id + inc, i, j);
 
         yield return new WaitForSeconds (0.5f);
 
@@ -663,7 +663,7 @@ public class PlayController : MonoBehaviour {
 	}
 
 	// Add a new tile of id "id" at the position (idx_i, idx_j)
-	void add_tile2(int id, int idx_i, int idx_j) {
+	void add_tile_at(int id, int idx_i, int idx_j) {
 		// Board full
 		if (filled_cells == total_cells) {
 			return;
@@ -686,19 +686,19 @@ public class PlayController : MonoBehaviour {
 	// Gameplay for first moves of tutorial
 	IEnumerator add_tile_tutorial() {
 		if (GV.num_moves == 1) {
-			add_tile2 (1, 1, 5);
+			add_tile_at (1, 1, 5);
 			yield return new WaitForSeconds (0.3f);
 
-			add_tile2 (1, 2, 6);
+			add_tile_at (1, 2, 6);
 			yield return new WaitForSeconds (0.3f);
 		} else if (GV.num_moves == 2) {
-			add_tile2 (2, 4, 2);
+			add_tile_at (2, 4, 2);
 			yield return new WaitForSeconds (0.3f);
 
-			add_tile2 (2, 3, 3);
+			add_tile_at (2, 3, 3);
 			yield return new WaitForSeconds (0.3f);
 
-			add_tile2 (2, 4, 4);
+			add_tile_at (2, 4, 4);
 			yield return new WaitForSeconds (0.3f);
 		}
 	}

@@ -2,7 +2,7 @@
  * Runs one grid tile on screen. setup places it at a cell and plays the opening, which scales it
  * in, steps through its sprites and adds a cage when the tile is locked. bump, the selection glow,
  * dance and close each run their own coroutine. Two state strings decide which calls take effect:
- * state0 tracks opening, opened, animation and closing, and state1 tracks whether a bump is
+ * open_state tracks opening, opened, animation and closing, and bump_state tracks whether a bump is
  * running. The selected cell is kept in static fields shared by every tile and by Tool, so only
  * one tile glows at a time. Taps made while a tool is active go to PlayController through
  * apply_tool.
@@ -20,11 +20,11 @@ public class Tile : MonoBehaviour {
     /// Takes the values "opening", "opened", "animation" and "closing"; taps are ignored while it
     /// is "opening" or "closing".
     /// </summary>
-    [HideInInspector] public string state0;
+    [HideInInspector] public string open_state;
     /// <summary>
     /// "in-position" or "bumped"; a bump is only accepted in "in-position".
     /// </summary>
-    [HideInInspector] public string state1;
+    [HideInInspector] public string bump_state;
     [HideInInspector] public int    idx_i;
     [HideInInspector] public int    idx_j;
     /// <summary>
@@ -52,8 +52,8 @@ public class Tile : MonoBehaviour {
 
     void Awake () {
         PlayC      = GameObject.Find ("Play Controller").GetComponent<PlayController>  ();
-        state0     = "opening";
-        state1     = "in-position";
+        open_state = "opening";
+        bump_state = "in-position";
         sprite_id  = 0;
         ren        = GetComponent<SpriteRenderer>   ();
         ren.sprite = tileSprite [sprite_id];
@@ -83,24 +83,24 @@ public class Tile : MonoBehaviour {
         }
 
         // A tile that is already opened is only moved, and the opening is not replayed.
-        if (state0 != "opened") {
+        if (open_state != "opened") {
             StartCoroutine (opening ());
         }
     }
 
     public void bump (int bump_dir) {
-        if (state1 != "in-position") { return; }
+        if (bump_state != "in-position") { return; }
         if (col_id == 7) { return; }
         if (is_locked) { return; }
 
-        state1 = "bumped";
+        bump_state = "bumped";
         StartCoroutine (bumping (bump_dir));
     }
 
     void OnMouseDown () {
         if (GV.state != GV.STATE.play) { return; }
-        if (state0 == "opening") { return; }
-        if (state0 == "closing") { return; }
+        if (open_state == "opening") { return; }
+        if (open_state == "closing") { return; }
         if (col_id == 7) { return; }
         if (is_locked) { return; }
 
@@ -183,18 +183,18 @@ public class Tile : MonoBehaviour {
     }
 
     public void start_animation () {
-        if (state0 != "opened") { return; }
-        state0 = "animation";
+        if (open_state != "opened") { return; }
+        open_state = "animation";
         // Started by name so that StopCoroutine("animating") can halt it.
         StartCoroutine ("animating");
     }
 
     public void stop_animation () {
-        if (state0 != "animation") { return; }
+        if (open_state != "animation") { return; }
         StopCoroutine ("animating");
         // Restores sprite 4, the frame each glow cycle starts from.
         ren.sprite = tileSprite [4];
-        state0 = "opened";
+        open_state = "opened";
     }
 
     /// <summary>
@@ -222,7 +222,7 @@ public class Tile : MonoBehaviour {
     IEnumerator opening () {
         int  steps = 3;
 
-        state0 = "opening";
+        open_state = "opening";
         Vector2 dest_scale = new Vector2 (0.675f, 0.675f);
 
         // Each step halves the gap to 0.675: 0 to 0.3375, then 0.50625, then 0.590625. The scale
@@ -246,11 +246,11 @@ public class Tile : MonoBehaviour {
                 Quaternion.identity) as GameObject;
         }
 
-        state0 = "opened";
+        open_state = "opened";
     }
 
     IEnumerator closing () {
-        state0 = "closing";
+        open_state = "closing";
         if (is_locked) {
             // A locked tile removes its cage and adds one to GV.num_unlocks as it starts to fly
             // off.
@@ -306,7 +306,7 @@ public class Tile : MonoBehaviour {
         } 
         transform.position = new Vector3 (ref_x, ref_y, z);
         // Only now can the tile be bumped again.
-        state1 = "in-position";
+        bump_state = "in-position";
     }
 
     /// <summary>

@@ -43,12 +43,12 @@ public class ViewControl : MonoBehaviour
     {
         this.prev_screen_H = Screen.height;
         this.prev_screen_W = Screen.width;
-        float num = (float)Screen.height / Screen.width;
+        float screenAR = (float)Screen.height / Screen.width;
         // Screens taller than the design ratio keep the full width by growing the height. A
         // 1080×2400 screen (ratio 2.22) gives 1080 × 2.22 = 2400 and a size of 12. A 1536×2048
         // screen (ratio 1.33) keeps 1920, giving 9.6, since the size is half the height divided by
         // 100.
-        float x = num <= this.gameAR ? this.game_H : this.game_W * num;
-        this.localCamera.orthographicSize = x / 2f / 100f;
+        float view_H = screenAR <= this.gameAR ? this.game_H : this.game_W * screenAR;
+        this.localCamera.orthographicSize = view_H / 2f / 100f;
     }
 }

@@ -42,9 +42,9 @@ public class PlayTests : GameTest
         Run("wait 0.5");
         Assert.Equal("tutorial page 1", Sprite("Tutorial(Clone)"));
         Run(Cell(7, 3));
-        Assert.Equal("animation", TileAt(7, 3).state0);
+        Assert.Equal("animation", TileAt(7, 3).open_state);
         Run(Cell(7, 3));
-        Assert.Equal(("opened", -1), (TileAt(7, 3).state0, Tile.selected_i));
+        Assert.Equal(("opened", -1), (TileAt(7, 3).open_state, Tile.selected_i));
 
         Run(Cell(7, 3), Cell(6, 2), "wait 0.05");
         Assert.NotEmpty(Shown("Trail(Clone)"));
