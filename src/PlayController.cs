@@ -146,7 +146,7 @@ public class PlayController : MonoBehaviour {
 
 		if (Input.GetMouseButtonUp (0)) {
 			// Find coordinates of grid for the cursor
-			float t_size_px = Screen.height/19.2f * 1.35f;
+			float t_size_px = Screen.height/19.2f * t_size;
 			// Find coordinates with respect to center of the screen in terms of tile-size units
 			float x = (Input.mousePosition.x - Screen.width / 2f) / t_size_px;
 			float y = -(Input.mousePosition.y - Screen.height / 2f)  / t_size_px;

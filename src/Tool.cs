@@ -38,9 +38,9 @@ public class Tool : MonoBehaviour {
     public void init (int slot_id) {
         float unit = PlayController.t_size;
         this.slot_id = slot_id;
-        // Slot 0 sits at x = -5.4 + t_size/2, and each further slot is 1.35 to the right. With
+        // Slot 0 sits at x = -5.4 + t_size/2, and each further slot is one t_size to the right. With
         // t_size 1.35, slot 2 is at -5.4 + 0.675 + 2.7 = -2.025. The y is one t_size below -5.4.
-        ref_pos = new Vector3 (-5.4f + unit * 0.5f + (float)(slot_id) * 1.35f,
+        ref_pos = new Vector3 (-5.4f + unit * 0.5f + slot_id * unit,
                                -5.4f - unit * 1.0f, -1.0f);
         // The base scale that pulsing multiplies.
         org_scale = transform.localScale;
