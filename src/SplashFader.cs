@@ -26,14 +26,14 @@ public class SplashFader : MonoBehaviour
 
     private IEnumerator fade()
     {
-        int num = 0;
-        while (num < 10)
+        int step = 0;
+        while (step < 10)
         {
             // Ten steps of 0.1 take alpha from 1 to 0. With the default 0.03 s, the fade lasts
             // about 0.3 s.
             this.renderer.material.color -= new Color(0.0f, 0.0f, 0.0f, 0.1f);
             yield return new WaitForSeconds(this.fadeTime);
-            num += 1;
+            step += 1;
         }
         Application.LoadLevel(this.next_scene);
     }
